@@ -1,0 +1,9 @@
+public class Enums
+{
+	/// <summary>
+	/// Has no members; constructing it does nothing.
+	/// </summary>
+	public Enums ()
+	{
+	}
+}

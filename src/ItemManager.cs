@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ItemManager : MonoBehaviour {
+
+	void Start () {
+	}
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,110 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+
+/// <summary>
+/// In-run score and coin display, which fades in at game start and fades out at game over.
+/// </summary>
+public class UIRun : View {
+
+    [Header("是否启动收集到金币的放大效果")]
+    public bool m_isGetCoinScaleUp = false;
+	public Transform transCoin;
+	public Text texScore;
+	public Text texCoin;
+    public Image imgBtnCoin;
+    public Image imgBtnPause;
+
+	int m_score;
+	int m_coin;
+	int count = 3;
+    [Range(0,1)]
+    public float FadeInTime = 1;//淡入时间
+    [Range(0,1)]
+    public float FadeOutTime = 0.5f;//淡出时间
+    public override string Name {
+        get {
+            return "V_UIRun";
+        }
+    }
+    public bool IsGetCoinScaleUp
+    {
+        get
+        {
+            return m_isGetCoinScaleUp;
+        }
+    }
+    public void Show() {
+        float temp = FadeInTime;
+
+        gameObject.SetActive(true);
+        // From() fades from transparent to the current alpha, so the elements have to be at full
+        // alpha before Show is called.
+        texScore.DOFade(0,temp).From();
+        texCoin.DOFade(0,temp).From();
+        imgBtnCoin.DOFade(0,temp).From();
+        imgBtnPause.DOFade(0,temp).From();
+    }
+    public void Hide() {
+        float temp = FadeOutTime;
+        texScore.DOFade(0,temp);
+        texCoin.DOFade(0,temp);
+        imgBtnCoin.DOFade(0,temp);
+        // Only the last fade deactivates the panel. Because all durations are equal, the other
+        // fades finish at the same moment.
+        imgBtnPause.DOFade(0,temp).OnComplete(EndHide);
+    }
+    void EndHide()
+    {
+        gameObject.SetActive(false);
+    }
+
+    void ScaleUpCoin()
+    {
+        // Completing any running pulse first keeps quick successive coins from stacking the scale
+        // above 1.15.
+        DOTween.Complete(transCoin);
+        // Two yoyo loops scale up and then back to 1 over 0.24 s in total.
+        transCoin.DOScale(new Vector2(1.15f,1.15f), .12f).SetLoops (2, LoopType.Yoyo);
+    }
+
+    void Awake()
+    {
+        texCoin.text = Saver.GetCoin().ToString();
+    }
+
+    public override void RegisterEvents(){
+		AttentionEvents.Add (EventDefine.E_GameStart);
+		AttentionEvents.Add (EventDefine.EV_UpdateScore);
+        AttentionEvents.Add (EventDefine.EV_UpdateCoin);
+        AttentionEvents.Add (EventDefine.E_GameOver);
+	}
+	public override void UnRegisterEvents(){
+		AttentionEvents.Remove (EventDefine.E_GameStart);
+		AttentionEvents.Remove (EventDefine.EV_UpdateScore);
+        AttentionEvents.Remove (EventDefine.EV_UpdateCoin);
+        AttentionEvents.Remove (EventDefine.E_GameOver);	
+	}
+	public override void HandleEvent(string eventName, object data){
+
+		switch (eventName) {
+		case EventDefine.EV_UpdateScore:
+			ScoreArgs args = (ScoreArgs)data;
+			texScore.text = args.Score.ToString ();
+			break;
+		case EventDefine.EV_UpdateCoin:
+			int coin = (int)data;
+			texCoin.text = coin.ToString ();
+            if(IsGetCoinScaleUp)
+                ScaleUpCoin();
+			break;
+        case EventDefine.E_GameStart:
+            Show();
+            break;
+         case EventDefine.E_GameOver:
+            Hide();
+            break;
+		}
+            
+	}
+}
