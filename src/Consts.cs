@@ -160,4 +160,14 @@ public static class Consts
     public const string PAGE_TRYOUT = "tryout";
     public const string PAGE_RELIVE = "relive";
 
+    /// <summary>
+    /// Build indices of the scenes.
+    /// </summary>
+    public enum E_SceneIndex
+    {
+        UISceneLoading = 0,
+        UISceneGame = 1,
+        UISceneStart = 2
+    }
+
 }

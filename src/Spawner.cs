@@ -7,7 +7,7 @@ public class Spawner : View
     {
         get 
         {
-            return ViewName.Spawner;
+            return Consts.V_Spawner;
         }
     }
 
@@ -28,14 +28,14 @@ public class Spawner : View
 
     public override void RegisterEvents()
     {
-        AttentionEvents.Add(GameEvent.E_SpawnAddBlock);
+        AttentionEvents.Add(Consts.E_SpawnBlock);
     }
 
     public override void HandleEvent(string eventName, object data)
     {
         switch (eventName)
         {
-            case GameEvent.E_SpawnAddBlock:
+            case Consts.E_SpawnBlock:
                 // The payload is cast directly, so this event must always carry SpawnItemArgs.
                 SpawnItemArgs arg = (SpawnItemArgs)data;
                 SpawnBlock(arg.BlockID);

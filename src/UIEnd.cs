@@ -34,7 +34,7 @@ public class UIEnd : View
     public void OnClickRestart()
     {
         Singleton<Game>.Instance.Sound.PlayEffect("Button");
-        SendEvent(GameEvent.E_Restart);
+        SendEvent(Consts.E_Restart);
     }
   
     public void OnClickVideo()
@@ -58,7 +58,7 @@ public class UIEnd : View
     //*************************//
     public override string Name
     {
-        get { return ViewName.UIEnd; }
+        get { return Consts.V_UIEnd; }
     }
 
     /// <summary>
@@ -238,14 +238,14 @@ public class UIEnd : View
                         GetResAnimArgs resAnimArgs = new GetResAnimArgs();
                         resAnimArgs.resCount = 100.ToString();   //传参提示加载
                         resAnimArgs.tipsInfo = "每日首次分享获得奖励";
-                        SendEvent(GameEvent.E_TipsAnim, resAnimArgs);
+                        SendEvent(Consts.E_TipsAnim, resAnimArgs);
                         Singleton<Utilities>.Instance.UptateCoin(100);
                     }
                     else
                     {
                         GetResAnimArgs resAnimArgs = new GetResAnimArgs();
                         resAnimArgs.tipsInfo = "感谢您的分享";   //传参提示加载
-                        SendEvent(GameEvent.E_TipsAnim, resAnimArgs);
+                        SendEvent(Consts.E_TipsAnim, resAnimArgs);
                     }
                 }
                 Saver.SetIsClickShare(0);
@@ -260,25 +260,25 @@ public class UIEnd : View
 
     public override void RegisterEvents()
     {
-        AttentionEvents.Add(GameEvent.EV_UpdateCoin);
+        AttentionEvents.Add(Consts.EV_UpdateCoin);
         // 一局完结
-        AttentionEvents.Add(GameEvent.E_End);
-        AttentionEvents.Add(GameEvent.ES_HasFreeVideo);
-        AttentionEvents.Add(GameEvent.ES_FreeVideoBack);
-        AttentionEvents.Add(GameEvent.ES_ShowComment);
-        AttentionEvents.Add(GameEvent.ES_CommentBack);
-        AttentionEvents.Add(GameEvent.ES_OpenShare);
+        AttentionEvents.Add(Consts.E_End);
+        AttentionEvents.Add(Consts.ES_HasFreeVideo);
+        AttentionEvents.Add(Consts.ES_FreeVideoBack);
+        AttentionEvents.Add(Consts.ES_ShowComment);
+        AttentionEvents.Add(Consts.ES_CommentBack);
+        AttentionEvents.Add(Consts.ES_OpenShare);
     }
 
     public override void UnRegisterEvents()
     {
-        AttentionEvents.Remove(GameEvent.EV_UpdateCoin);
-        AttentionEvents.Remove(GameEvent.E_End);
-        AttentionEvents.Remove(GameEvent.ES_HasFreeVideo);
-        AttentionEvents.Remove(GameEvent.ES_FreeVideoBack);
-        AttentionEvents.Remove(GameEvent.ES_ShowComment);
-        AttentionEvents.Remove(GameEvent.ES_CommentBack);
-        AttentionEvents.Remove(GameEvent.ES_OpenShare);
+        AttentionEvents.Remove(Consts.EV_UpdateCoin);
+        AttentionEvents.Remove(Consts.E_End);
+        AttentionEvents.Remove(Consts.ES_HasFreeVideo);
+        AttentionEvents.Remove(Consts.ES_FreeVideoBack);
+        AttentionEvents.Remove(Consts.ES_ShowComment);
+        AttentionEvents.Remove(Consts.ES_CommentBack);
+        AttentionEvents.Remove(Consts.ES_OpenShare);
     }
 
     public override void HandleEvent(string eventName, object data)
@@ -286,19 +286,19 @@ public class UIEnd : View
         switch (eventName)
         {
             
-            case GameEvent.E_End:
+            case Consts.E_End:
                 ScoreArgs arg = (ScoreArgs)data;
                 UpdateCoin(arg.TotalCoins);
                 UpdateScore(arg.Score, arg.HiScore);
                 LoadingSDKInfo();
                 Show();
                 break;
-            case GameEvent.EV_UpdateCoin:
+            case Consts.EV_UpdateCoin:
                 var newCoin = (int)data;
                 UpdateCoin(newCoin);
                 ScaleUpCoin();
                 break;
-            case GameEvent.ES_HasFreeVideo:
+            case Consts.ES_HasFreeVideo:
                 Debug.Log("-----------------ES_Has Free Video   ");
                 imgBtnVideo.gameObject.SetActive(true);
                 videoCountDown = long.Parse(Saver.GetVideoCountDown());
@@ -318,13 +318,13 @@ public class UIEnd : View
                 // Reaching this callback with a sign-in due opens the sign-in panel automatically.
                 if (Saver.GetSignIsTime())
                 {
-                    SendEvent(GameEvent.E_Sign);
+                    SendEvent(Consts.E_Sign);
                 }
                 break;
 
-            case GameEvent.ES_FreeVideoBack:
+            case Consts.ES_FreeVideoBack:
                 Debug.Log("-----------------free Video Back   ");
-                SendEvent(GameEvent.E_GoldFly, videoAward);
+                SendEvent(Consts.E_GoldFly, videoAward);
                 Singleton<Utilities>.Instance.UptateCoin(videoAward);
                 // Claiming sets the next free video 120 seconds after now and saves it, so the
                 // cooldown survives a restart.
@@ -338,7 +338,7 @@ public class UIEnd : View
                 InvokeRepeating("VideoCountDown", 0, 1f);
                 break;
 
-            case GameEvent.ES_ShowComment:
+            case Consts.ES_ShowComment:
                 Debug.Log("-----------------ES_ShowComment end");
                 imgBtnRate.gameObject.SetActive(true);
                 GameModel model = GetModel<GameModel>();
@@ -348,21 +348,21 @@ public class UIEnd : View
                 {
                     if (Saver.GetIsPopupComment())
                     {
-                        SendEvent(GameEvent.E_GoodComment);
+                        SendEvent(Consts.E_GoodComment);
                         Saver.SetIsPopupComment();
                     }
                 }
                 break;
-            case GameEvent.ES_CommentBack:
+            case Consts.ES_CommentBack:
                 Debug.Log("---------------------ES_CommentBack");
                 GetResAnimArgs resAnimArgs = new GetResAnimArgs();
                 resAnimArgs.resCount = 500.ToString();   //传参提示加载
                 resAnimArgs.tipsInfo = "好评成功获得奖励";
-                SendEvent(GameEvent.E_TipsAnim, resAnimArgs);
+                SendEvent(Consts.E_TipsAnim, resAnimArgs);
                 Singleton<Utilities>.Instance.UptateCoin(500);
                 imgBtnRate.gameObject.SetActive(false);
                 break;
-            case GameEvent.ES_OpenShare:
+            case Consts.ES_OpenShare:
                 Debug.Log("---------------   ES_OpenShare end");
                 imgBtnShare.gameObject.SetActive(true);
                 break;

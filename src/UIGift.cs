@@ -157,21 +157,21 @@ public class UIGift : View
 
     public override void RegisterEvents()
     {
-        AttentionEvents.Add(GameEvent.E_End);
-        AttentionEvents.Add(GameEvent.EB_Gift);
+        AttentionEvents.Add(Consts.E_End);
+        AttentionEvents.Add(Consts.EB_Gift);
     }
 
     public override void UnRegisterEvents()
     {
-        AttentionEvents.Remove(GameEvent.E_End);
-        AttentionEvents.Remove(GameEvent.EB_Gift);
+        AttentionEvents.Remove(Consts.E_End);
+        AttentionEvents.Remove(Consts.EB_Gift);
     }
 
     public override void HandleEvent(string eventName, object data)
     {
         switch (eventName)
         {
-            case GameEvent.E_End:
+            case Consts.E_End:
                 // Parsing throws if the saved deadline is not numeric; a deadline already past
                 // unlocks the gift before Reset redraws.
                 giftCountDown = long.Parse(Saver.GetGiftCountDown());
@@ -182,7 +182,7 @@ public class UIGift : View
                 Reset();
                 InvokeRepeating("GiftCountDown", 0, 1f);
                 break;
-            case GameEvent.EB_Gift:
+            case Consts.EB_Gift:
                 GetGfit();
                 break;
         }

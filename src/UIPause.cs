@@ -11,7 +11,7 @@ public class UIPause : View {
     public GameObject but_sound;
 
     public void OnClickResume() {
-        SendEvent(EventDefine.E_Pause);
+        SendEvent(Consts.E_Pause);
     }
 
     public void OnClickSound() {
@@ -51,14 +51,14 @@ public class UIPause : View {
         Time.timeScale=1;
     }
     public override void RegisterEvents() {
-        AttentionEvents.Add(EventDefine.E_Pause);
+        AttentionEvents.Add(Consts.E_Pause);
     }
     public override void UnRegisterEvents() {
-        AttentionEvents.Remove(EventDefine.E_Pause);
+        AttentionEvents.Remove(Consts.E_Pause);
     }
     public override void HandleEvent(string eventName, object data) {
         switch (eventName) {
-            case EventDefine.E_Pause:
+            case Consts.E_Pause:
                 // Whether the panel is currently active decides the direction of the toggle, so
                 // showing it by another route flips what the next E_Pause does.
                 if (gameObject.activeSelf) {

@@ -307,32 +307,32 @@ public class UIRole : View {
 
 	}
 	public override void UnRegisterEvents() {
-		AttentionEvents.Remove (EventDefine.EV_UpdataRole);
-		AttentionEvents.Remove (EventDefine.ES_HasTryoutVideo);
-		AttentionEvents.Remove (EventDefine.ES_TryoutVideoBack);
+		AttentionEvents.Remove (Consts.EV_UpdataRole);
+		AttentionEvents.Remove (Consts.ES_HasTryoutVideo);
+		AttentionEvents.Remove (Consts.ES_TryoutVideoBack);
 	}
 
 	public override void RegisterEvents(){
-		AttentionEvents.Add (EventDefine.EV_UpdataRole);
-		AttentionEvents.Add (EventDefine.ES_HasTryoutVideo);
-		AttentionEvents.Add (EventDefine.ES_TryoutVideoBack);
+		AttentionEvents.Add (Consts.EV_UpdataRole);
+		AttentionEvents.Add (Consts.ES_HasTryoutVideo);
+		AttentionEvents.Add (Consts.ES_TryoutVideoBack);
 	}
 
 	public override void HandleEvent(string eventName, object data){
 		switch (eventName) {
-		case EventDefine.EV_UpdataRole:
+		case Consts.EV_UpdataRole:
 			ScoreArgs ev_RoleArgs = (ScoreArgs)data; 
 			UpdateRole(ev_RoleArgs.TotalCoins);
 			break;
-		case EventDefine.ES_HasTryoutVideo:
+		case Consts.ES_HasTryoutVideo:
 			IsHasTyrOutVideo = true;
 			break;
-		case EventDefine.ES_TryoutVideoBack:			
+		case Consts.ES_TryoutVideoBack:			
 			// After the trial video finishes, the role now in the centre becomes the trial role
 			// and the game restarts.
 			Saver.SetTryoutId (CurRoleIndex);
             Saver.SetIsTryUseing(1);
-			SendEvent (EventDefine.E_Restart);
+			SendEvent (Consts.E_Restart);
 			break;
 		default:
 			break;

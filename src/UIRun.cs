@@ -74,34 +74,34 @@ public class UIRun : View {
     }
 
     public override void RegisterEvents(){
-		AttentionEvents.Add (EventDefine.E_GameStart);
-		AttentionEvents.Add (EventDefine.EV_UpdateScore);
-        AttentionEvents.Add (EventDefine.EV_UpdateCoin);
-        AttentionEvents.Add (EventDefine.E_GameOver);
+		AttentionEvents.Add (Consts.E_GameStart);
+		AttentionEvents.Add (Consts.EV_UpdateScore);
+        AttentionEvents.Add (Consts.EV_UpdateCoin);
+        AttentionEvents.Add (Consts.E_GameOver);
 	}
 	public override void UnRegisterEvents(){
-		AttentionEvents.Remove (EventDefine.E_GameStart);
-		AttentionEvents.Remove (EventDefine.EV_UpdateScore);
-        AttentionEvents.Remove (EventDefine.EV_UpdateCoin);
-        AttentionEvents.Remove (EventDefine.E_GameOver);	
+		AttentionEvents.Remove (Consts.E_GameStart);
+		AttentionEvents.Remove (Consts.EV_UpdateScore);
+        AttentionEvents.Remove (Consts.EV_UpdateCoin);
+        AttentionEvents.Remove (Consts.E_GameOver);	
 	}
 	public override void HandleEvent(string eventName, object data){
 
 		switch (eventName) {
-		case EventDefine.EV_UpdateScore:
+		case Consts.EV_UpdateScore:
 			ScoreArgs args = (ScoreArgs)data;
 			texScore.text = args.Score.ToString ();
 			break;
-		case EventDefine.EV_UpdateCoin:
+		case Consts.EV_UpdateCoin:
 			int coin = (int)data;
 			texCoin.text = coin.ToString ();
             if(IsGetCoinScaleUp)
                 ScaleUpCoin();
 			break;
-        case EventDefine.E_GameStart:
+        case Consts.E_GameStart:
             Show();
             break;
-         case EventDefine.E_GameOver:
+         case Consts.E_GameOver:
             Hide();
             break;
 		}

@@ -52,7 +52,7 @@ public class UIShop : View {
     }
     public void OnClickShopClose() {
 		Singleton<Game>.Instance.Sound.PlayEffect ("Button");
-		SendEvent (EventDefine.E_Shop);
+		SendEvent (Consts.E_Shop);
 	}
 	public override string Name {
 		get {
@@ -153,33 +153,33 @@ public class UIShop : View {
             txt_firstTips.text = string.Empty;
         }
         Debug.Log("---------------fahuo  :" + buyDiamsNum);
-        SendEvent(EventDefine.E_GoldFly, buyDiamsNum);
+        SendEvent(Consts.E_GoldFly, buyDiamsNum);
         Singleton<Utilities>.Instance.UptateCoin(buyDiamsNum);
         UpdateCoin();
         //统计支付信息
-        Saver.StatisticsPay(buyDiamsPrice, payKey.ToString(), 1);
+        Saver.StatisticsPay(buyDiamsPrice, payKey.ToString(), 1, buyDiamsNum);
       
     }
 	public override void RegisterEvents(){
 		
-		AttentionEvents.Add (EventDefine.E_Shop);
-		AttentionEvents.Add (EventDefine.ES_PayClose);
-        AttentionEvents.Add (EventDefine.ES_RemoveadAds);
-        AttentionEvents.Add(EventDefine.ES_BuyDiams);
+		AttentionEvents.Add (Consts.E_Shop);
+		AttentionEvents.Add (Consts.ES_PayClose);
+        AttentionEvents.Add (Consts.ES_RemoveadAds);
+        AttentionEvents.Add(Consts.ES_BuyDiams);
         
 	}
 	public override void UnRegisterEvents(){	
 		
-		AttentionEvents.Remove (EventDefine.E_Shop);
-		AttentionEvents.Remove (EventDefine.ES_PayClose);
-        AttentionEvents.Remove (EventDefine.ES_RemoveadAds);
-        AttentionEvents.Remove(EventDefine.ES_BuyDiams);
+		AttentionEvents.Remove (Consts.E_Shop);
+		AttentionEvents.Remove (Consts.ES_PayClose);
+        AttentionEvents.Remove (Consts.ES_RemoveadAds);
+        AttentionEvents.Remove(Consts.ES_BuyDiams);
     }
 
     public override void HandleEvent(string eventName, object data){
 
 		switch (eventName) {
-		case EventDefine.E_Shop:
+		case Consts.E_Shop:
 			if (gameObject.activeSelf) {				
 				Hide ();
 			} else {
@@ -187,16 +187,16 @@ public class UIShop : View {
 				Show ();
 			}
 			break;
-        case EventDefine.ES_BuyDiams:
+        case Consts.ES_BuyDiams:
                 int payKey = (int)data;
             Debug.Log("----------------------------BuyDiams back    :" + payKey);
             BuyGoldsDiams(payKey);         
             break;
-		case EventDefine.ES_PayClose:
+		case Consts.ES_PayClose:
 			switchPay.SetActive (true);
             txt_AdTip.text = "计费暂时不可用";
             break;
-         case EventDefine.ES_RemoveadAds:
+         case Consts.ES_RemoveadAds:
             switchPay.SetActive (true);
             txt_AdTip.text = "累计消费六元永久去除广告";
             break;

@@ -22,7 +22,7 @@ public class UISign : View
     }
     public void OnClickBack()
     {
-        SendEvent(GameEvent.E_Sign);
+        SendEvent(Consts.E_Sign);
     }
 
     private void ShowVideoPlane()
@@ -40,7 +40,7 @@ public class UISign : View
 
     public override string Name
     {
-        get { return ViewName.UISign; }
+        get { return Consts.V_UISign; }
     }
 
     void LoadingSign()
@@ -111,7 +111,7 @@ public class UISign : View
                 break;
         }
 
-        SendEvent(GameEvent.E_GoldFly, coins);
+        SendEvent(Consts.E_GoldFly, coins);
         Singleton<Utilities>.Instance.UptateCoin(coins);
 
         // This indexes img_Signs by m_day before the increment, so m_day must stay below
@@ -190,24 +190,24 @@ public class UISign : View
 
     public override void UnRegisterEvents()
     {
-        AttentionEvents.Remove(GameEvent.E_Sign);
-        AttentionEvents.Remove(GameEvent.E_End);
-        AttentionEvents.Remove(GameEvent.ES_HasSignVideo);
-        AttentionEvents.Remove(GameEvent.ES_SignVideoBack);
+        AttentionEvents.Remove(Consts.E_Sign);
+        AttentionEvents.Remove(Consts.E_End);
+        AttentionEvents.Remove(Consts.ES_HasSignVideo);
+        AttentionEvents.Remove(Consts.ES_SignVideoBack);
     }
     public override void RegisterEvents()
     {
-        AttentionEvents.Add(GameEvent.E_Sign);
-        AttentionEvents.Add(GameEvent.E_End);
-        AttentionEvents.Add(GameEvent.ES_HasSignVideo);
-        AttentionEvents.Add(GameEvent.ES_SignVideoBack);
+        AttentionEvents.Add(Consts.E_Sign);
+        AttentionEvents.Add(Consts.E_End);
+        AttentionEvents.Add(Consts.ES_HasSignVideo);
+        AttentionEvents.Add(Consts.ES_SignVideoBack);
     }
 
     public override void HandleEvent(string eventName, object data)
     {
         switch (eventName)
         {
-            case GameEvent.E_Sign:
+            case Consts.E_Sign:
                 // The same event both opens and closes the panel, depending on whether it is
                 // active now.
                 if (gameObject.activeSelf)
@@ -215,7 +215,7 @@ public class UISign : View
                 else
                     Show();
                 break;
-            case GameEvent.ES_HasSignVideo:
+            case Consts.ES_HasSignVideo:
                 Debug.Log("-----------------ES_Has SIGNIN Video   ");
                 btn_get.onClick.RemoveAllListeners();
                 btn_get.onClick.AddListener(() =>
@@ -223,7 +223,7 @@ public class UISign : View
                     ShowVideoPlane();
                 });
                 break;
-            case GameEvent.ES_SignVideoBack:
+            case Consts.ES_SignVideoBack:
                 Debug.Log("-----------------Sign VideoBack   ");
                 // A returned ad pays the doubled reward through the same path as a normal claim.
                 GetSignOk(2);

@@ -49,24 +49,24 @@ public class UIStart : View {
 		gameObject.SetActive (false);
 	}
 	public override void RegisterEvents(){
-		AttentionEvents.Add (EventDefine.E_GameStart);
-        AttentionEvents.Add(EventDefine.E_EnterScene);
-        AttentionEvents.Add(EventDefine.E_GameWait);
+		AttentionEvents.Add (Consts.E_GameStart);
+        AttentionEvents.Add(Consts.E_EnterScene);
+        AttentionEvents.Add(Consts.E_GameWait);
 	}
 	public override void UnRegisterEvents(){
-		AttentionEvents.Remove (EventDefine.E_GameStart);
-        AttentionEvents.Remove(EventDefine.E_EnterScene);
-        AttentionEvents.Remove(EventDefine.E_GameWait);
+		AttentionEvents.Remove (Consts.E_GameStart);
+        AttentionEvents.Remove(Consts.E_EnterScene);
+        AttentionEvents.Remove(Consts.E_GameWait);
     }
 	public override void HandleEvent(string eventName, object data){
 		switch (eventName) {
-        case  EventDefine.E_EnterScene:
+        case  Consts.E_EnterScene:
             Show();
             break;
-		case EventDefine.E_GameStart:
+		case Consts.E_GameStart:
 			Hide ();
 			break;
-        case EventDefine.E_GameWait:
+        case Consts.E_GameWait:
             hideLogo();
             break;
         }

@@ -39,23 +39,23 @@ public class UIUnlock : View {
 		transBtnPlay.DOScale (Vector2.zero, 0.3f).From ();
 	}
 	public override void RegisterEvents(){
-		AttentionEvents.Add (EventDefine.EV_Unlock);
-		AttentionEvents.Add (EventDefine.EV_UnlockGet);
+		AttentionEvents.Add (Consts.EV_Unlock);
+		AttentionEvents.Add (Consts.EV_UnlockGet);
 	}
 	public override void UnRegisterEvents(){
-		AttentionEvents.Remove (EventDefine.EV_Unlock);
-		AttentionEvents.Remove (EventDefine.EV_UnlockGet);
+		AttentionEvents.Remove (Consts.EV_Unlock);
+		AttentionEvents.Remove (Consts.EV_UnlockGet);
 	}
 	public override void HandleEvent(string eventName, object data){
 		switch (eventName) {
-		case EventDefine.EV_Unlock:
+		case Consts.EV_Unlock:
 			Show ();
 			// The index is stored after Show. Nothing in Show reads it, and EndShake uses it only
 			// after EV_UnlockGet arrives.
 			UnlockArgs ev_unlockArgs = (UnlockArgs)data; 
 			m_unlockIndex = ev_unlockArgs.id;
 			break;
-		case EventDefine.EV_UnlockGet:
+		case Consts.EV_UnlockGet:
 			Unlock ();
 			break;
 		}
