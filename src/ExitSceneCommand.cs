@@ -36,6 +36,7 @@ public class ExitSceneCommand : Controller {
 				GameObject.FindGameObjectWithTag("UI").transform.Find("RedeemCode").GetComponent<UIRedeemCode>().UnRegisterEvents();
 				GameObject.FindGameObjectWithTag("UI").transform.Find("AboutUs").GetComponent<UIAboutUs>().UnRegisterEvents();
 				GameObject.FindGameObjectWithTag("UI").transform.Find("GoodComment").GetComponent<UIGoodComment>().UnRegisterEvents();
+				GameObject.Find("Spawner").GetComponent<Spawner>().UnRegisterEvents();
 				break;
 			case (int)Consts.E_SceneIndex.UISceneStart:
 				

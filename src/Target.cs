@@ -30,6 +30,7 @@ public class Target : MonoBehaviour
 
     public void Init()
     {
+        rend = GetComponent<Renderer>();
         // A zero-duration tween snaps the rotation to 90 degrees on X.
         transform.DORotate(new Vector3(90, 0, 0), 0);
         transform.Rotate(new Vector3(0, rotateSpeed, 0));

@@ -20,7 +20,7 @@ public class StartUpTest : World
         Assert.False(Shown("Run"));
         Assert.Equal(GameState.Meun, Game.state);
         Assert.Equal(new[] { "V_UICanvas", "V_UIStart", "V_UIRun", "V_UIPause", "V_UIEnd", "V_Shop", "V_UIGift", "V_UIRole",
-            "V_UIUnlock", "V_UISign", "V_UISetting", "V_UIRedeemCode", "V_UIAboutUs", "V_UIGoodComment" }, MVC.Views.Keys);
+            "V_UIUnlock", "V_UISign", "V_UISetting", "V_UIRedeemCode", "V_UIAboutUs", "V_UIGoodComment", "V_Spawner" }, MVC.Views.Keys);
         Assert.Equal(0, Model.Score);
         Assert.Equal(42, Model.Coin);
         Assert.Equal("42", Text("Coin/CoinText"));
