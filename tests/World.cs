@@ -83,3 +83,22 @@ public abstract class World : IDisposable
         Tap();
     }
 }
+
+public abstract class RoundWorld : World
+{
+    /// <summary>Plays a round into the side wall; it ends 0.5 s after the hit.</summary>
+    protected static void PlayRound()
+    {
+        StartRound();
+        Run(1.6f);
+        Assert.Equal(GameState.End, Game.state);
+    }
+
+    /// <summary>The count and text of each rising tip now on the canvas.</summary>
+    protected static string[] Tips()
+    {
+        return Canvas.Cast<Transform>().Where(t => t.GetComponent<GetResAnim>() != null)
+            .Select(t => (t.Find("Res").gameObject.activeSelf ? t.Find("Res/Count").GetComponent<Text>().text : "") + "|"
+                + (t.Find("Info").gameObject.activeSelf ? t.Find("Info").GetComponent<Text>().text : "")).ToArray();
+    }
+}
