@@ -67,6 +67,14 @@ public abstract class World : IDisposable
         get { return Game.GetComponents<AudioSource>().SelectMany(a => a.Played).ToArray(); }
     }
 
+    /// <summary>The count and text of each rising tip now on the canvas.</summary>
+    protected static string[] Tips()
+    {
+        return Canvas.Cast<Transform>().Where(t => t.GetComponent<GetResAnim>() != null)
+            .Select(t => (t.Find("Res").gameObject.activeSelf ? t.Find("Res/Count").GetComponent<Text>().text : "") + "|"
+                + (t.Find("Info").gameObject.activeSelf ? t.Find("Info").GetComponent<Text>().text : "")).ToArray();
+    }
+
     /// <summary>Scene 0, then the game scene after the loading screen.</summary>
     protected static void Launch(int coins = 0)
     {
@@ -94,11 +102,4 @@ public abstract class RoundWorld : World
         Assert.Equal(GameState.End, Game.state);
     }
 
-    /// <summary>The count and text of each rising tip now on the canvas.</summary>
-    protected static string[] Tips()
-    {
-        return Canvas.Cast<Transform>().Where(t => t.GetComponent<GetResAnim>() != null)
-            .Select(t => (t.Find("Res").gameObject.activeSelf ? t.Find("Res/Count").GetComponent<Text>().text : "") + "|"
-                + (t.Find("Info").gameObject.activeSelf ? t.Find("Info").GetComponent<Text>().text : "")).ToArray();
-    }
 }
