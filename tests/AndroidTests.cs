@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class AndroidTests : RoundWorld
+public class AndroidTests : World
 {
     static void Answer(string method, string arg) { Engine.UnitySendMessage("SDKInteractive", method, arg); }
 

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class RoleTests : RoundWorld
+public class RoleTests : World
 {
     static RectTransform Content { get { return (RectTransform) Ui("End/Role/Content").transform; } }
 

@@ -124,8 +124,12 @@ public class RoundTests : World
         Run(1.6f);
         var oldRun = MVC.Views["V_UIRun"];
         int coins = SavedCoins;
+        Click("Debug/AddBlock");
+        var block = Object.FindObjectOfType<ItemManager>().transform.GetChild(0).gameObject;
         Click("End/BtnRestart");
         Run(0.1f);
+        Assert.False(block.activeSelf);
+        Assert.Same(Game.transform, block.transform.parent);
         Assert.True(oldRun == null);
         Assert.Empty(oldRun.AttentionEvents);
         Assert.NotSame(oldRun, MVC.Views["V_UIRun"]);

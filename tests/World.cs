@@ -90,10 +90,7 @@ public abstract class World : IDisposable
         Tap();
         Tap();
     }
-}
 
-public abstract class RoundWorld : World
-{
     /// <summary>Plays a round into the side wall; it ends 0.5 s after the hit.</summary>
     protected static void PlayRound()
     {
@@ -101,5 +98,5 @@ public abstract class RoundWorld : World
         Run(1.6f);
         Assert.Equal(GameState.End, Game.state);
     }
-
 }
+
