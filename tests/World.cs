@@ -25,7 +25,6 @@ public abstract class World : IDisposable
 
     public void Dispose()
     {
-        Time.timeScale = 1;
         Assert.Empty(Engine.Errors);
     }
 

@@ -32,15 +32,13 @@ namespace UnityEngine
             string ext = Path.GetExtension(file).ToLowerInvariant();
             string n = Path.GetFileNameWithoutExtension(file);
             Object asset = null;
-            if ((ext == ".txt" || ext == ".csv" || ext == ".bytes") && type.IsAssignableFrom(typeof(TextAsset)))
+            if (ext == ".txt" && type.IsAssignableFrom(typeof(TextAsset)))
                 asset = new TextAsset(File.ReadAllText(file));
             else if (ext == ".png" && type.IsAssignableFrom(typeof(Sprite)))
             {
                 var tex = Texture2D.FromBytes(File.ReadAllBytes(file));
                 asset = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
             }
-            else if (ext == ".png" && type.IsAssignableFrom(typeof(Texture2D)))
-                asset = Texture2D.FromBytes(File.ReadAllBytes(file));
             else if (ext == ".wav" && type.IsAssignableFrom(typeof(AudioClip)))
                 asset = new AudioClip();
             if (asset == null) return null;
@@ -54,8 +52,6 @@ namespace UnityEngine
             if (!cache.TryGetValue(key, out var asset)) cache[key] = asset = Make(file, type);
             return asset;
         }
-
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
 
         public static Object Load(string path, Type systemTypeInstance)
         {
@@ -123,20 +119,14 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public float volume = 1f;
-        public bool mute;
         /// <summary>The names of the clips played, in order (no device plays them).</summary>
         public readonly List<string> Played = new List<string>();
-        public bool isPlaying { get; private set; }
 
         public void Play()
         {
             if (clip == null) return;
-            isPlaying = true;
             Played.Add(clip.name);
         }
-
-        public void Stop() { isPlaying = false; }
 
         public void PlayOneShot(AudioClip one)
         {
@@ -157,34 +147,21 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public Material material;
-        public Material sharedMaterial { get { return material; } set { material = value; } }
     }
 
-    public class MeshRenderer : Renderer { }
-
     /// <summary>Downloads file:// and http:// addresses in the background; a coroutine may yield it.</summary>
-    public class WWW : YieldInstruction, System.Collections.IEnumerator, IDisposable
+    public class WWW : YieldInstruction
     {
         static readonly HttpClient http = new HttpClient();
         readonly Task<byte[]> load;
 
         public WWW(string url)
         {
-            this.url = url;
             var uri = new Uri(url);
             load = uri.IsFile ? Task.Run(() => File.ReadAllBytes(uri.LocalPath)) : http.GetByteArrayAsync(uri);
         }
 
-        public string url { get; }
         public bool isDone { get { return load.IsCompleted; } }
-        public string error { get { return load.IsFaulted ? load.Exception.InnerException.Message : null; } }
-        public byte[] bytes { get { return load.Result; } }
-        public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
-        public Texture2D texture { get { return Texture2D.FromBytes(bytes); } }
-
-        object System.Collections.IEnumerator.Current { get { return null; } }
-        bool System.Collections.IEnumerator.MoveNext() { return !isDone; }
-        void System.Collections.IEnumerator.Reset() { }
-        public void Dispose() { }
+        public Texture2D texture { get { return Texture2D.FromBytes(load.Result); } }
     }
 }

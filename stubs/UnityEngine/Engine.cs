@@ -37,8 +37,7 @@ namespace UnityEngine
 
         public static int ActiveScene { get; private set; }
         public static bool Quit { get; internal set; }
-        public static int FrameCount { get; private set; }
-        public static event Action<float> Ticked;
+        internal static event Action<float> Ticked;
 
         /// <summary>Empties the world, PlayerPrefs and the clocks: a fresh start for the host.</summary>
         public static void Reset()
@@ -51,7 +50,6 @@ namespace UnityEngine
             sceneToLoad = null;
             building = 0;
             Quit = false;
-            FrameCount = 0;
             PlayerPrefs.DeleteAll();
             Time.Reset();
             Input.Reset();
@@ -77,7 +75,7 @@ namespace UnityEngine
                 .Where(b => b.enabled && !b.destroyed).ToArray();
         }
 
-        public static IEnumerable<GameObject> Roots() { return Live().Where(g => g.transform.parent == null); }
+        static IEnumerable<GameObject> Roots() { return Live().Where(g => g.transform.parent == null); }
 
         /// <summary>Gives Awake, then OnApplicationPause(false), to behaviours of an active hierarchy that have not had it.</summary>
         internal static void Awaken(GameObject go)
@@ -188,7 +186,6 @@ namespace UnityEngine
         /// <summary>One frame: Start, the Android side's answers, FixedUpdate and physics, Update, tweens, coroutines and invokes, then the end of the frame.</summary>
         public static void Frame()
         {
-            FrameCount++;
             Input.NextFrame();
             Time.Advance(FrameLength);
             MonoBehaviour[] fresh;
@@ -252,7 +249,7 @@ namespace UnityEngine
                 {
                     if (!Ready(c) || !mb.routines.Contains(c)) continue;
                     Step(c);
-                    if (c.stack.Count == 0) mb.routines.Remove(c);
+                    if (c.done) mb.routines.Remove(c);
                 }
             }
         }
@@ -271,37 +268,20 @@ namespace UnityEngine
         /// <summary>Runs a coroutine to its next yield and notes what it waits for.</summary>
         internal static void Step(Coroutine c)
         {
-            while (c.stack.Count > 0)
+            try
             {
-                var top = c.stack.Peek();
-                bool more;
-                try
-                {
-                    more = top.MoveNext();
-                }
-                catch (Exception e)
-                {
-                    Errors.Add(e);
-                    Console.Error.WriteLine(e);
-                    c.stack.Clear();
-                    return;
-                }
-                if (!more)
-                {
-                    c.stack.Pop();
-                    continue;
-                }
-                var y = top.Current;
-                c.waiting = y;
-                if (y is WaitForSecondsRealtime r) c.until = Time.realtimeSinceStartup + r.seconds;
-                else if (y is WaitForSeconds s) c.until = Time.time + s.seconds;
-                else if (y is IEnumerator nested && !(y is WWW))
-                {
-                    c.stack.Push(nested);
-                    continue;
-                }
-                return;
+                c.done = !c.routine.MoveNext();
             }
+            catch (Exception e)
+            {
+                Errors.Add(e);
+                Console.Error.WriteLine(e);
+                c.done = true;
+            }
+            if (c.done) return;
+            var y = c.waiting = c.routine.Current;
+            if (y is WaitForSecondsRealtime r) c.until = Time.realtimeSinceStartup + r.seconds;
+            else if (y is WaitForSeconds s) c.until = Time.time + s.seconds;
         }
 
         /// <summary>Instantiate: copies a whole hierarchy with its components and their fields.</summary>
@@ -328,7 +308,7 @@ namespace UnityEngine
 
         static GameObject Clone(GameObject src, Transform parent, Dictionary<Object, Object> map)
         {
-            var dst = new GameObject(src.name) { tag = src.tag, layer = src.layer };
+            var dst = new GameObject(src.name) { tag = src.tag };
             dst.SetActive(src.activeSelf);
             map[src] = dst;
             map[src.transform] = dst.transform;
@@ -375,13 +355,6 @@ namespace UnityEngine
                 for (int i = 0; i < a.Length; i++) n.SetValue(Remap(a.GetValue(i), map), i);
                 return n;
             }
-            if (value is IList list && value.GetType().IsGenericType)
-            {
-                var n = (IList) Activator.CreateInstance(value.GetType());
-                foreach (var item in list) n.Add(Remap(item, map));
-                return n;
-            }
-            if (value is Events.UnityEvent e) return e.Copy();
             return value;
         }
 

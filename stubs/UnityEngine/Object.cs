@@ -27,8 +27,6 @@ namespace UnityEngine
 
         public static bool operator !=(Object a, Object b) { return !(a == b); }
 
-        public static implicit operator bool(Object o) { return o != null; }
-
         public override string ToString() { return name; }
 
         public static T Instantiate<T>(T original) where T : Object
@@ -68,21 +66,19 @@ namespace UnityEngine
         public override string name { get { return go.name; } set { go.name = value; } }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T[] GetComponents<T>() { return go.GetComponents<T>(); }
         public void SendMessage(string methodName, object value = null) { go.SendMessage(methodName, value); }
-        public bool CompareTag(string t) { return go.tag == t; }
     }
 
     public class Behaviour : Component
     {
         public bool enabled = true;
-        public bool isActiveAndEnabled { get { return enabled && go.activeInHierarchy; } }
     }
 
     public class Coroutine : YieldInstruction
     {
-        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal IEnumerator routine;
+        internal bool done;
         internal object waiting;
         internal double until;
     }
@@ -95,17 +91,13 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            var c = new Coroutine();
-            c.stack.Push(routine);
+            var c = new Coroutine { routine = routine };
             routines.Add(c);
             // Unity runs a coroutine up to its first yield at once.
             Engine.Step(c);
-            if (c.stack.Count == 0) routines.Remove(c);
+            if (c.done) routines.Remove(c);
             return c;
         }
-
-        public void StopCoroutine(Coroutine routine) { routines.Remove(routine); }
-        public void StopAllCoroutines() { routines.Clear(); }
 
         public void Invoke(string methodName, float time) { invokes.Add(new Engine.Invocation(methodName, Time.time + time, -1)); }
 
@@ -114,11 +106,7 @@ namespace UnityEngine
             invokes.Add(new Engine.Invocation(methodName, Time.time + time, repeatRate));
         }
 
-        public void CancelInvoke() { invokes.Clear(); }
         public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
-        public bool IsInvoking(string methodName) { return invokes.Any(i => i.method == methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -135,7 +123,6 @@ namespace UnityEngine
         bool m_active = true;
 
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
 
@@ -190,18 +177,6 @@ namespace UnityEngine
 
         public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
 
-        public T GetComponentInChildren<T>()
-        {
-            var own = GetComponent<T>();
-            if (own != null) return own;
-            foreach (var child in transform.children)
-            {
-                var found = child.gameObject.GetComponentInChildren<T>();
-                if (found != null) return found;
-            }
-            return default(T);
-        }
-
         /// <summary>Calls the method of that name on every behaviour of this object.</summary>
         public void SendMessage(string methodName, object value = null)
         {
@@ -211,8 +186,6 @@ namespace UnityEngine
                 Engine.Call(mb, methodName, value);
             }
         }
-
-        public bool CompareTag(string t) { return tag == t; }
 
         public static GameObject FindGameObjectWithTag(string tag)
         {

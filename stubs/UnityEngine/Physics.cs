@@ -11,8 +11,6 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public bool isKinematic;
-        public bool useGravity = true;
     }
 
     public class Collider : Component
@@ -93,7 +91,7 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             var live = Engine.Live().Where(g => g.activeInHierarchy).ToArray();
-            foreach (var body in live.Select(g => g.GetComponent<Rigidbody>()).Where(b => b != null && !b.isKinematic))
+            foreach (var body in live.Select(g => g.GetComponent<Rigidbody>()).Where(b => b != null))
             {
                 body.transform.position += body.velocity * dt;
             }

@@ -11,16 +11,11 @@ namespace UnityEngine
 
         public static float timeScale = 1f;
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
-        public static float fixedDeltaTime { get { return Engine.FrameLength; } }
         public static float time { get { return (float) now; } }
-        public static float unscaledTime { get { return (float) real; } }
         public static float realtimeSinceStartup { get { return (float) real; } }
-        internal static double Now { get { return now; } }
 
         internal static void Advance(float frame)
         {
-            unscaledDeltaTime = frame;
             deltaTime = frame * timeScale;
             now += deltaTime;
             real += frame;
@@ -30,11 +25,11 @@ namespace UnityEngine
         {
             now = real = 0;
             timeScale = 1f;
-            deltaTime = unscaledDeltaTime = 0;
+            deltaTime = 0;
         }
     }
 
-    public enum KeyCode { None = 0, Escape = 27, Space = 32, Mouse0 = 323 }
+    public enum KeyCode { None = 0, Escape = 27 }
 
     public static class Input
     {
@@ -68,19 +63,15 @@ namespace UnityEngine
 
         public static bool GetMouseButtonDown(int button) { return button == 0 && downNow; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && upNow; }
-        public static bool GetMouseButton(int button) { return button == 0 && held; }
         public static bool GetKeyDown(KeyCode key) { return keyDown == key; }
         public static bool GetKeyUp(KeyCode key) { return keyUp == key; }
-        public static bool GetKey(KeyCode key) { return keyDown == key; }
         public static bool anyKey { get { return held || keyDown != KeyCode.None; } }
-        public static bool anyKeyDown { get { return downNow || keyDown != KeyCode.None; } }
         public static int touchCount { get { return held ? 1 : 0; } }
-        public static Vector3 mousePosition { get; set; }
     }
 
-    public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
+    public enum RuntimePlatform { Android = 11 }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
@@ -89,7 +80,6 @@ namespace UnityEngine
         public static string dataPath { get { return "Assets"; } }
         /// <summary>Reachable unless the host cuts the network.</summary>
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static bool isEditor { get { return false; } }
         public static void Quit() { Engine.Quit = true; }
     }
 
@@ -104,30 +94,18 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) { values[key] = value; }
 
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            return values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
-        }
-
-        public static void SetFloat(string key, float value) { values[key] = value; }
-
         public static string GetString(string key, string defaultValue = "")
         {
             return values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
         }
 
         public static void SetString(string key, string value) { values[key] = value; }
-        public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); }
         public static void DeleteAll() { values.Clear(); }
-        public static void Save() { }
     }
 
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine(message); }
-        public static void LogError(object message) { Console.Error.WriteLine(message); }
     }
 
     public class YieldInstruction { }
@@ -143,8 +121,6 @@ namespace UnityEngine
         internal readonly float seconds;
         public WaitForSecondsRealtime(float time) { seconds = time; }
     }
-
-    public class WaitForEndOfFrame : YieldInstruction { }
 
     [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute { }

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
-
     public class Transform : Component, IEnumerable
     {
         internal Transform m_parent;
@@ -24,7 +22,6 @@ namespace UnityEngine
 
         public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
         public Vector3 eulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return eulerAngles; } set { eulerAngles = value; } }
 
         public Transform parent { get { return m_parent; } set { SetParent(value); } }
 
@@ -61,11 +58,7 @@ namespace UnityEngine
 
         public void Rotate(Vector3 eulers) { localRotation = Quaternion.Euler(localRotation.eulerAngles + eulers); }
 
-        public void Rotate(Vector3 eulers, Space relativeTo) { Rotate(eulers); }
-
         public void Translate(Vector3 translation) { position += translation; }
-
-        public void Translate(Vector3 translation, Space relativeTo) { position += translation; }
 
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
     }

@@ -9,22 +9,14 @@ namespace UnityEngine.Events
 
     public class UnityEvent
     {
-        List<UnityAction> listeners = new List<UnityAction>();
+        readonly List<UnityAction> listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         public void RemoveAllListeners() { listeners.Clear(); }
 
         public void Invoke()
         {
             foreach (var call in listeners.ToArray()) call();
-        }
-
-        internal UnityEvent Copy()
-        {
-            var copy = (UnityEvent) MemberwiseClone();
-            copy.listeners = new List<UnityAction>(listeners);
-            return copy;
         }
     }
 }
@@ -58,7 +50,6 @@ namespace UnityEngine.UI
 
     public class Selectable : MonoBehaviour
     {
-        public bool interactable = true;
     }
 
     public class Button : Selectable
