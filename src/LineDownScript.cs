@@ -21,6 +21,8 @@ public class LineDownScript : MonoBehaviour
         if (collision.collider.tag == "target")
         {
             Debug.Log("Destroy  Target 22222222");
+            // The target's manager is its parent; it makes a new target ahead for this one.
+            collision.transform.parent.SendMessage("DisposeTarget", collision.gameObject);
             Destroy(collision.gameObject);
         }
     }

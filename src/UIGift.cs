@@ -139,13 +139,15 @@ public class UIGift : View
        image_coin.SetActive(false);
         Reset();
         // The tick stops on claim and restarts here after the reward animation; Start and E_End
-        // also start it, so ticks can stack if these overlap.
+        // also start it, each cancelling the one before so that only one tick runs.
+        CancelInvoke("GiftCountDown");
         InvokeRepeating("GiftCountDown", 0, 1f);
     }
 
     void Start()
     {
         Reset();
+        CancelInvoke("GiftCountDown");
         InvokeRepeating("GiftCountDown", 0, 1f);
     }
 
@@ -180,6 +182,7 @@ public class UIGift : View
                     m_isGiftAvailable = true;
                 }
                 Reset();
+                CancelInvoke("GiftCountDown");
                 InvokeRepeating("GiftCountDown", 0, 1f);
                 break;
             case Consts.EB_Gift:

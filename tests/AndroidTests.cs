@@ -71,7 +71,15 @@ public class AndroidTests : World
     public void OnlineGiftPaysWhenDueAndCountsDownAgain()
     {
         Launch();
+        long due = Game.Timer.GameTime + 15;
+        Saver.SetGiftCountDown(due.ToString());
         PlayRound();
+        var left = System.TimeSpan.Parse(Text("End/Gift/Time"));
+        Run(5f);
+        Assert.Equal(left.TotalSeconds - 5, System.TimeSpan.Parse(Text("End/Gift/Time")).TotalSeconds);
+        Run(due - Game.Timer.GameTime - 3f);
+        Assert.False(Shown("End/Gift/BtnGift"));
+        Run(4f);
         Assert.True(Shown("End/Gift/BtnGift"));
         int coins = SavedCoins;
         Click("End/Gift/BtnGift");
@@ -240,7 +248,8 @@ public class AndroidTests : World
         Assert.True(Shown("Setting/Plane/BtnAboutUs"));
 
         Click("Setting/Plane/BtnRedeemCode");
-        Run(0.3f);
+        Click("Setting/Plane/BtnRedeemCode");
+        Run(0.5f);
         Assert.False(Shown("Setting"));
         Assert.True(Shown("RedeemCode"));
         Click("RedeemCode/Plane/BtnBack");

@@ -52,15 +52,24 @@ public class CanvasTests : World
             0, 0, 0, 37, 0, 0, 0, 21, 8, 6, 0, 0, 0 };
         File.WriteAllBytes(file, header);
         var image = Ui("Coin").GetComponent<Image>();
-        Canvas.GetComponent<UICanvas>().StartCoroutine(Tools.LoadImage(new System.Uri(file).AbsoluteUri, image));
-        for (int i = 0; i < 100 && image.sprite == null; i++)
+        void Load(string path)
         {
-            System.Threading.Thread.Sleep(5);
-            Run(0.02f);
+            image.sprite = null;
+            Canvas.GetComponent<UICanvas>().StartCoroutine(Tools.LoadImage(new System.Uri(path).AbsoluteUri, image));
+            for (int i = 0; i < 100 && image.sprite == null; i++)
+            {
+                System.Threading.Thread.Sleep(5);
+                Run(0.02f);
+            }
         }
+        Load(file);
         Assert.Equal(37, image.sprite.texture.width);
         Assert.Equal(21, image.sprite.texture.height);
         Assert.Equal(new Rect(0, 0, 37, 21).size, image.sprite.rect.size);
         Assert.Equal(new Vector2(18.5f, 10.5f), image.sprite.pivot);
+
+        Load(file + ".missing");
+        Assert.Equal(new Rect(0, 0, 8, 8), image.sprite.rect);
+        Assert.Equal(new Vector2(4, 4), image.sprite.pivot);
     }
 }

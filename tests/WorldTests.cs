@@ -80,9 +80,15 @@ public class WorldTests : World
         Assert.True(seen.dead);
 
         var line = Object.FindObjectOfType<LineDownScript>().transform;
+        float last = manager.PassPosZ;
         targets[5].position = line.position;
         Run(0.04f);
         Assert.True(targets[5] == null);
+        Assert.Equal(15, manager.TotalTargets.Cast<GameObject>().Count(t => t != null));
+        Assert.InRange(manager.PassPosZ - last, 18f, 22f);
+        var made = (GameObject) manager.TotalTargets[14];
+        Assert.All(new[] { targets[6].gameObject, made, manager.m_target },
+            t => Assert.NotEqual(Color.gray, t.GetComponent<Renderer>().material.GetColor("_MainColor")));
     }
 
     class DeadProbe : MonoBehaviour

@@ -137,7 +137,9 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+        internal Renderer owner;
         public Material(string name) { this.name = name; }
+        public Material(Material source) : this(source.name) { foreach (var c in source.colors) colors[c.Key] = c.Value; }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Color GetColor(string property) { return colors.TryGetValue(property, out var c) ? c : Color.white; }
         public void SetColor(string property, Color c) { colors[property] = c; }
@@ -146,7 +148,18 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public Material material;
+        Material m_material;
+
+        /// <summary>As in Unity, reading it gives this renderer its own copy of the material it was given.</summary>
+        public Material material
+        {
+            get
+            {
+                if (m_material != null && !ReferenceEquals(m_material.owner, this)) m_material = new Material(m_material) { owner = this };
+                return m_material;
+            }
+            set { m_material = value; }
+        }
     }
 
     /// <summary>Downloads file:// and http:// addresses in the background; a coroutine may yield it.</summary>
@@ -162,6 +175,7 @@ namespace UnityEngine
         }
 
         public bool isDone { get { return load.IsCompleted; } }
-        public Texture2D texture { get { return Texture2D.FromBytes(load.Result); } }
+        /// <summary>A failed download has no image data, which reads as Unity's 8x8 placeholder.</summary>
+        public Texture2D texture { get { return Texture2D.FromBytes(load.IsCompletedSuccessfully ? load.Result : new byte[0]); } }
     }
 }

@@ -254,6 +254,13 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Unity stops the coroutines of a hierarchy when it is deactivated.</summary>
+        internal static void StopRoutines(GameObject go)
+        {
+            foreach (var mb in go.components.OfType<MonoBehaviour>()) mb.routines.Clear();
+            foreach (var child in go.transform.children) StopRoutines(child.gameObject);
+        }
+
         static bool Ready(Coroutine c)
         {
             switch (c.waiting)

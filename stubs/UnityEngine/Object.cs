@@ -149,6 +149,7 @@ namespace UnityEngine
             if (m_active == value) return;
             m_active = value;
             if (value && activeInHierarchy) Engine.Awaken(this);
+            if (!value) Engine.StopRoutines(this);
         }
 
         internal void Attach(Component c)
