@@ -140,7 +140,6 @@ namespace UnityEngine
         internal Renderer owner;
         public Material(string name) { this.name = name; }
         public Material(Material source) : this(source.name) { foreach (var c in source.colors) colors[c.Key] = c.Value; }
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Color GetColor(string property) { return colors.TryGetValue(property, out var c) ? c : Color.white; }
         public void SetColor(string property, Color c) { colors[property] = c; }
     }
