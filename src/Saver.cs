@@ -179,11 +179,11 @@ public static class Saver
     public static string TimeCycle(long time)
     {
         // Each part is zero-padded to two digits from its decimal text, e.g. 3725 gives "1", "2",
-        // "5" and so "01:02:05".
+        // "5" and so "01:02:05"; hours past 99 keep all their digits.
         string hour = (time / 3600).ToString();
         string minu = ((time % 3600) / 60).ToString();
         string seco = (time % 60).ToString();
-        string currentTime = string.Format("{0}{1}:{2}{3}:{4}{5}",(hour.Length==2)? int.Parse(hour.Substring(0, 1)):0, (hour.Length == 2) ? int.Parse(hour.Substring(1, 1)) : int.Parse(hour.Substring(0, 1)), (minu.Length == 2) ? int.Parse(minu.Substring(0, 1)) : 0, (minu.Length == 2) ? int.Parse(minu.Substring(1, 1)) : int.Parse(minu.Substring(0, 1)), (seco.Length == 2) ? int.Parse(seco.Substring(0, 1)) : 0, (seco.Length == 2) ? int.Parse(seco.Substring(1, 1)) : int.Parse(seco.Substring(0, 1)));
+        string currentTime = string.Format("{0}{1}:{2}{3}:{4}{5}",(hour.Length>=2)? long.Parse(hour.Substring(0, hour.Length - 1)):0, int.Parse(hour.Substring(hour.Length - 1, 1)), (minu.Length == 2) ? int.Parse(minu.Substring(0, 1)) : 0, (minu.Length == 2) ? int.Parse(minu.Substring(1, 1)) : int.Parse(minu.Substring(0, 1)), (seco.Length == 2) ? int.Parse(seco.Substring(0, 1)) : 0, (seco.Length == 2) ? int.Parse(seco.Substring(1, 1)) : int.Parse(seco.Substring(0, 1)));
 
         return currentTime;  
 

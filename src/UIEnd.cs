@@ -313,6 +313,7 @@ public class UIEnd : View
                 {
                     imgBtnVideo.GetComponent<Button>().enabled = false;
                     RemainSec = videoCountDown - Singleton<Game>.Instance.Timer.GameTime;
+                    CancelInvoke("VideoCountDown");
                     InvokeRepeating("VideoCountDown", 0, 1f);
                 }
                 // Reaching this callback with a sign-in due opens the sign-in panel automatically.
@@ -333,8 +334,8 @@ public class UIEnd : View
                 RemainSec = videoCountDown - Singleton<Game>.Instance.Timer.GameTime;
                 imgBtnVideo.GetComponent<Button>().enabled = false;
                 m_isVideoAvailable = false;
-                // A second InvokeRepeating without a prior cancel would tick twice per second;
-                // CanClickVideo is what cancels it.
+                // Any tick still running is cancelled first, so only one ticks each second.
+                CancelInvoke("VideoCountDown");
                 InvokeRepeating("VideoCountDown", 0, 1f);
                 break;
 

@@ -98,10 +98,12 @@ public class UIGift : View
 
     void ShowGift()
     {
+        // A pulse left from an earlier show is stopped, so only one loops.
+        imgBtnGift.transform.DOKill();
         imgBtnGift.gameObject.SetActive(true);
         texGift.rectTransform.DOScale(Vector2.zero, 0.3f).SetEase(Ease.InBack);
         imgBtnGift.rectTransform.localScale = new Vector2(1, 1);
-        imgBtnGift.rectTransform.DOScale(new Vector2(1f, 1f), 0.3f).From().SetEase(Ease.OutBack).SetDelay(0.3f);
+        imgBtnGift.rectTransform.DOScale(Vector2.zero, 0.3f).From().SetEase(Ease.OutBack).SetDelay(0.3f);
         // The pulse loops forever, starting after the 0.3 s delay plus the 0.3 s pop-in.
         imgBtnGift.transform.DOScale(new Vector2(1.2f, 1.2f), 1.2f).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo).SetDelay(0.6f);
     }

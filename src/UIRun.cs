@@ -57,6 +57,11 @@ public class UIRun : View {
     void EndHide()
     {
         gameObject.SetActive(false);
+        // Back at full alpha while hidden, so the next Show fades in from transparent again.
+        texScore.DOFade(1, 0f);
+        texCoin.DOFade(1, 0f);
+        imgBtnCoin.DOFade(1, 0f);
+        imgBtnPause.DOFade(1, 0f);
     }
 
     void ScaleUpCoin()

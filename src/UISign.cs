@@ -151,16 +151,15 @@ public class UISign : View
         float totalTime = 0;
         for (int i = 0; i < box.transform.childCount; i++)
         {
-            // The stagger grows with the index, and the hide coroutine waits for the sum of all
-            // delays (0 + 0.02 + ... for each child) rather than the last delay plus the 0.3 s
-            // tween.
+            // The stagger grows with the index; the hide coroutine waits for the last child's
+            // delay plus its 0.3 s tween, and at least for the button's 0.6 s.
             float dur = 0.02f * i;
-            totalTime += dur;
+            totalTime = dur + 0.3f;
             box.transform.GetChild(i).DOScale(new Vector2(0, 0), 0.3f).SetEase(Ease.InBack).SetDelay(dur);
         }
 
         btn_get.transform.DOScale(new Vector2(0, 0), 0.3f).SetEase(Ease.InBack).SetDelay(0.3f);
-        StartCoroutine(IEEndHide(totalTime));
+        StartCoroutine(IEEndHide(Mathf.Max(totalTime, 0.6f)));
     }
 
     IEnumerator IEEndHide(float dur)

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 public class UnlockRoleCommand : Controller {
@@ -7,6 +8,9 @@ public class UnlockRoleCommand : Controller {
 		UnlockArgs _param = (UnlockArgs)data;
 
 		GameModel _gameModel = GetModel<GameModel>();
+		// With every role owned a random pick has nothing to find, so nothing is bought.
+		if (_param.isRandom && Singleton<Game>.Instance.StaticData.PlayerInfo.Values.All(p => Saver.GetRoleOwn(p.id, p.name)))
+			return;
 		// Without enough coins no role is chosen and NewRole keeps its value.
 		if (!_gameModel.HaveEnoughCoin)
 			return;

@@ -65,6 +65,11 @@ public class AndroidTests : World
         Run(1f);
         Assert.Equal("00:01:58", Text("End/BtnVideo/Time"));
         Assert.InRange(long.Parse(Saver.GetVideoCountDown()) - Game.Timer.GameTime, 118, 120);
+        Click("Debug/End");
+        Run(0.1f);
+        Assert.Equal(2, Asked("HasAwardAds").Count(a => (string) a[0] == "end"));
+        Run(3f);
+        Assert.Equal("00:01:55", Text("End/BtnVideo/Time"));
     }
 
     [Fact]
@@ -81,6 +86,9 @@ public class AndroidTests : World
         Assert.False(Shown("End/Gift/BtnGift"));
         Run(4f);
         Assert.True(Shown("End/Gift/BtnGift"));
+        Click("Debug/End");
+        Run(0.1f);
+        Assert.Equal(0, Ui("End/Gift/BtnGift").transform.localScale.x);
         int coins = SavedCoins;
         Click("End/Gift/BtnGift");
         int paid = SavedCoins - coins;

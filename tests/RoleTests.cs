@@ -103,6 +103,10 @@ public class RoleTests : World
         Assert.True(Saver.GetRoleOwn(7, "role7"));
         Assert.Equal(7, Saver.GetRole());
         Assert.Equal(1, SavedCoins);
+
+        Model.Coin = 2000;
+        Canvas.GetComponent<Notification>().OnClickUnlock();
+        Assert.Equal(2000, Model.Coin);
     }
 
     [Fact]

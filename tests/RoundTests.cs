@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class RoundTests : World
@@ -34,6 +35,15 @@ public class RoundTests : World
         Click("Debug/Start");
         Assert.Equal(GameState.Wait, Game.state);
         Assert.False(Shown("Start"));
+
+        Run(1.1f);
+        Click("Debug/End");
+        Run(0.6f);
+        Assert.False(Shown("Run"));
+        Click("Debug/Start");
+        Run(1.1f);
+        Assert.Equal(1, Ui("Run/Score").GetComponent<Text>().color.a);
+        Assert.Equal(1, Ui("Run/BtnPause").GetComponent<Image>().color.a);
     }
 
     [Fact]

@@ -1,7 +1,8 @@
 // Stand-in for DOTween (DG.Tweening), only the calls the game makes: a tween moves its value over
 // scaled time after its delay (linear for every ease), From() runs from the given value to the
-// current one, loops (Yoyo, -1 for forever) repeat it, OnComplete runs when it ends and Complete
-// jumps to the end. The engine's frames tick it; a tween whose target is destroyed is dropped.
+// current one, loops (Yoyo, -1 for forever) repeat it, OnComplete runs when it ends, Complete
+// jumps to the end and Kill stops it. The engine's frames tick it; a tween whose target is
+// destroyed is dropped.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -124,6 +125,12 @@ namespace DG.Tweening
 
         public static void KillAll() { running.Clear(); }
 
+        /// <summary>Stops every tween of that target where it is.</summary>
+        public static int Kill(object targetOrId, bool complete = false)
+        {
+            return running.RemoveAll(t => Equals(t.target, targetOrId));
+        }
+
         internal static Tweener To<T>(object target, Func<T> get, Action<T> set, T end, float duration, Func<T, T, float, T> lerp)
         {
             var tw = new Tweener { target = target, duration = duration };
@@ -230,6 +237,8 @@ namespace DG.Tweening
         }
 
         public static int DOComplete(this Component target, bool withCallbacks = false) { return DOTween.Complete(target); }
+
+        public static int DOKill(this Component target, bool complete = false) { return DOTween.Kill(target); }
 
         public static int DOComplete(this Material target, bool withCallbacks = false) { return DOTween.Complete(target); }
     }

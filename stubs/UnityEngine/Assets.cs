@@ -176,5 +176,8 @@ namespace UnityEngine
         public bool isDone { get { return load.IsCompleted; } }
         /// <summary>A failed download has no image data, which reads as Unity's 8x8 placeholder.</summary>
         public Texture2D texture { get { return Texture2D.FromBytes(load.IsCompletedSuccessfully ? load.Result : new byte[0]); } }
+
+        /// <summary>Nothing native is held here once the download has ended.</summary>
+        public void Dispose() { }
     }
 }

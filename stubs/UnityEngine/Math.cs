@@ -102,6 +102,7 @@ namespace UnityEngine
         public static float Clamp01(float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
         public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
         public static float Repeat(float t, float length) { return t - (float) Math.Floor(t / length) * length; }
+        public static float Max(float a, float b) { return Math.Max(a, b); }
     }
 
     public static class Random
