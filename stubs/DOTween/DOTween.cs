@@ -126,7 +126,7 @@ namespace DG.Tweening
         public static void KillAll() { running.Clear(); }
 
         /// <summary>Stops every tween of that target where it is.</summary>
-        public static int Kill(object targetOrId, bool complete = false)
+        internal static int Kill(object targetOrId)
         {
             return running.RemoveAll(t => Equals(t.target, targetOrId));
         }
@@ -238,7 +238,7 @@ namespace DG.Tweening
 
         public static int DOComplete(this Component target, bool withCallbacks = false) { return DOTween.Complete(target); }
 
-        public static int DOKill(this Component target, bool complete = false) { return DOTween.Kill(target); }
+        public static int DOKill(this Component target) { return DOTween.Kill(target); }
 
         public static int DOComplete(this Material target, bool withCallbacks = false) { return DOTween.Complete(target); }
     }
