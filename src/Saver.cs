@@ -194,7 +194,7 @@ public static class Saver
     {
         // PlayerPrefs stores only int, float and string, so 64-bit second counts are kept as
         // strings. The number is the default when the key is absent.
-        return PlayerPrefs.GetString("FixedUndateTime", 1514736000L.ToString());
+        return PlayerPrefs.GetString("FixedUndateTime", Consts.initialTime.ToString());
     }
 
     //设置更新的时间
@@ -225,7 +225,7 @@ public static class Saver
     //获取礼包时间
     public static string GetGiftCountDown()
     {
-        return PlayerPrefs.GetString("GiftCountDown", 1514736000L.ToString());
+        return PlayerPrefs.GetString("GiftCountDown", Consts.initialTime.ToString());
     }
 
     //设置礼包时间
@@ -237,7 +237,7 @@ public static class Saver
     //获取视屏倒计时时间
     public static string GetVideoCountDown()
     {
-        return PlayerPrefs.GetString("VideoCountDown", 1514736000L.ToString());
+        return PlayerPrefs.GetString("VideoCountDown", Consts.initialTime.ToString());
     }
 
     //设置视频倒计时时间

@@ -28,9 +28,9 @@ public class UICanvas : View
         shareAwardTipsPlane.SetActive(false);
         GetResAnimArgs get = new GetResAnimArgs();
         get.img_resIcon = Resources.Load("Res/img_coin", typeof(Sprite)) as Sprite; 
-        get.resCount = "100";
+        get.resCount = Consts.ShareAward.ToString();
         SendEvent("E_TipsAnim", get);
-        Singleton<Utilities>.Instance.UptateCoin(100);
+        Singleton<Utilities>.Instance.UptateCoin(Consts.ShareAward);
     }
 
     public override string Name

@@ -236,10 +236,10 @@ public class UIEnd : View
                     {
                         Saver.SetFirstShare(1);
                         GetResAnimArgs resAnimArgs = new GetResAnimArgs();
-                        resAnimArgs.resCount = 100.ToString();   //传参提示加载
+                        resAnimArgs.resCount = Consts.ShareAward.ToString();   //传参提示加载
                         resAnimArgs.tipsInfo = "每日首次分享获得奖励";
                         SendEvent(Consts.E_TipsAnim, resAnimArgs);
-                        Singleton<Utilities>.Instance.UptateCoin(100);
+                        Singleton<Utilities>.Instance.UptateCoin(Consts.ShareAward);
                     }
                     else
                     {
@@ -357,10 +357,10 @@ public class UIEnd : View
             case Consts.ES_CommentBack:
                 Debug.Log("---------------------ES_CommentBack");
                 GetResAnimArgs resAnimArgs = new GetResAnimArgs();
-                resAnimArgs.resCount = 500.ToString();   //传参提示加载
+                resAnimArgs.resCount = Consts.CommentAward.ToString();   //传参提示加载
                 resAnimArgs.tipsInfo = "好评成功获得奖励";
                 SendEvent(Consts.E_TipsAnim, resAnimArgs);
-                Singleton<Utilities>.Instance.UptateCoin(500);
+                Singleton<Utilities>.Instance.UptateCoin(Consts.CommentAward);
                 imgBtnRate.gameObject.SetActive(false);
                 break;
             case Consts.ES_OpenShare:

@@ -28,7 +28,7 @@ public class UILoading : View
 	{
         // Realtime wait, so the logo still holds 1.2 seconds even if the time scale is zero.
         yield return new WaitForSecondsRealtime(1.2f);
-        Singleton<Game>.Instance.LoadScene(1);
+        Singleton<Game>.Instance.LoadScene((int)Consts.E_SceneIndex.UISceneGame);
 
     }
     public override void UnRegisterEvents()
