@@ -36,7 +36,7 @@ public class DataTools
         string text = string.Empty;
         // The asset must exist under Resources/Data; a null result throws on ToString.
         TextAsset txt = (TextAsset)Resources.Load("Data/" + sName, typeof(TextAsset));
-        text = ((object)txt).ToString();
+        text = txt.ToString();
         // Lines are split on '\n' only, so a '\r' from CRLF files stays at the end of each row's
         // last cell.
         string[] lines = text.Split('\n');

@@ -207,8 +207,7 @@ public static class Saver
     //获取当前的时间
     public static int GetNowTime()
     {
-        int timestamp = int.Parse(Saver.GetTimeStamp());
-        return timestamp;
+        return int.Parse(GetTimeStamp());
     }
 
     //获取现在时间

@@ -71,7 +71,7 @@ public class UICanvas : View
 		if (cionsNum > 10)
 			count = 10;
 		for (int i = 0; i < count; i++) {
-			GameObject go = Instantiate (FlyImg) as GameObject;
+			GameObject go = Instantiate (FlyImg);
 			go.transform.SetParent (gird_movingCoin);
 			go.transform.localPosition = Vector3.zero;
 			go.transform.localScale=Vector3.one;
@@ -153,7 +153,7 @@ public class UICanvas : View
 		{
             case "E_TipsAnim":
                 GetResAnimArgs args = (GetResAnimArgs)data;
-                GameObject go = Instantiate(tipsAnimPre) as GameObject;
+                GameObject go = Instantiate(tipsAnimPre);
                 go.GetComponent<GetResAnim>().Init(args);
                 go.transform.SetParent(transform);
                 go.transform.localPosition = new Vector3(0, 200, 0);

@@ -75,9 +75,7 @@ public class UIEnd : View
         set
         {
             m_remainSec = value;
-            string time = string.Empty;
-            time = Saver.TimeCycle(m_remainSec);
-            texVideo.text = time;
+            texVideo.text = Saver.TimeCycle(m_remainSec);
             if (m_remainSec <= 0) { IsVideoAvailable = true; }
         }
     }

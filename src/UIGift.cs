@@ -32,9 +32,7 @@ public class UIGift : View
         set
         {
             m_remainSec = value;
-            string time = string.Empty;
-            time = Saver.TimeCycle(m_remainSec);
-            texGift.text = time;
+            texGift.text = Saver.TimeCycle(m_remainSec);
             if (m_remainSec <= 0) { IsGiftAvailable = true; }
         }
     }

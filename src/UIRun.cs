@@ -35,24 +35,21 @@ public class UIRun : View {
         }
     }
     public void Show() {
-        float temp = FadeInTime;
-
         gameObject.SetActive(true);
         // From() fades from transparent to the current alpha, so the elements have to be at full
         // alpha before Show is called.
-        texScore.DOFade(0,temp).From();
-        texCoin.DOFade(0,temp).From();
-        imgBtnCoin.DOFade(0,temp).From();
-        imgBtnPause.DOFade(0,temp).From();
+        texScore.DOFade(0,FadeInTime).From();
+        texCoin.DOFade(0,FadeInTime).From();
+        imgBtnCoin.DOFade(0,FadeInTime).From();
+        imgBtnPause.DOFade(0,FadeInTime).From();
     }
     public void Hide() {
-        float temp = FadeOutTime;
-        texScore.DOFade(0,temp);
-        texCoin.DOFade(0,temp);
-        imgBtnCoin.DOFade(0,temp);
+        texScore.DOFade(0,FadeOutTime);
+        texCoin.DOFade(0,FadeOutTime);
+        imgBtnCoin.DOFade(0,FadeOutTime);
         // Only the last fade deactivates the panel. Because all durations are equal, the other
         // fades finish at the same moment.
-        imgBtnPause.DOFade(0,temp).OnComplete(EndHide);
+        imgBtnPause.DOFade(0,FadeOutTime).OnComplete(EndHide);
     }
     void EndHide()
     {
