@@ -7,7 +7,7 @@ using UnityEngine;
 public class Timer : Singleton<Timer>
 {
     private long m_GameTime;
-    private long tpmeUpdateTime ;
+    private long nextUpdateTime ;
     public long GameTime
     {
         get { return m_GameTime; }
@@ -19,7 +19,7 @@ public class Timer : Singleton<Timer>
     {
         base.Awake();
         // long.Parse throws if the saved refresh time is not a number.
-        tpmeUpdateTime = long.Parse(Saver.GetUpdateTime());
+        nextUpdateTime = long.Parse(Saver.GetUpdateTime());
         StartCoroutine(RegisterTime());
     }
     
@@ -30,9 +30,9 @@ public class Timer : Singleton<Timer>
             // Ticks once per second of real time, so GameTime drifts from wall time while the app
             // is paused.
             m_GameTime++;
-            if (m_GameTime>=tpmeUpdateTime)     //当前时间大于隔天时间
+            if (m_GameTime>=nextUpdateTime)     //当前时间大于隔天时间
             {
-                long time = m_GameTime- tpmeUpdateTime;//time-当前时间和预设刷新时间差值
+                long time = m_GameTime- nextUpdateTime;//time-当前时间和预设刷新时间差值
                 // Whole days that have passed since the refresh time, e.g. 90000 s late gives 1.
                 long day = time / (24*60*60);
                 if (Saver.GetSignIn() >= 7)     //重置7天签到计数
@@ -49,9 +49,9 @@ public class Timer : Singleton<Timer>
                 Saver.SetGiftTime((int)m_GameTime+60);
                 // Moves the refresh past the current time, e.g. refresh 1000 and now 91000 gives
                 // 1000 + 2*86400 = 173800.
-                tpmeUpdateTime += (24*60*60) * (day+1); //存储下一次刷新时间
+                nextUpdateTime += (24*60*60) * (day+1); //存储下一次刷新时间
 
-                Saver.SetUpdateTime(tpmeUpdateTime.ToString());
+                Saver.SetUpdateTime(nextUpdateTime.ToString());
             }
             
             yield return new WaitForSeconds(1f);

@@ -113,16 +113,16 @@ public class UICanvas : View
 
 		else
 		{
-			int yu = value % 4;
-			int item = (value-yu)/4;
+			int remainder = value % 4;
+			int eachNum = (value-remainder)/4;
 			for (int i = 0; i < 4; i++)
 			{
-				coins += item;
+				coins += eachNum;
 				texCoin.text = coins.ToString();
                 Singleton<Sound>.Instance.PlayEffect("coin");
                 yield return new WaitForSeconds (0.1f);
             }
-			coins += yu;
+			coins += remainder;
 			texCoin.text = coins.ToString();
         }
 	}

@@ -115,22 +115,22 @@ public class UIRedeemCode : View {
 				Show ();
 			break;
 		case "ES_RedeemCode":
-			int temp = (int)data;
-			Debug.Log ("-----------------ES_RedeemCode  :" + temp);
+			int resId = (int)data;
+			Debug.Log ("-----------------ES_RedeemCode  :" + resId);
                 // Ids outside 1 to 5 give no reward and no message.
-                switch (temp)
+                switch (resId)
                 {
                     case 1:
                     case 2:
                     case 3:
                     case 4:
                     case 5:
-                        int kk = coinsNum[temp - 1];
+                        int coins = coinsNum[resId - 1];
                         GetResAnimArgs get = new GetResAnimArgs();
                         get.tipsInfo = "兑换成功，获得";
-                        get.resCount = kk.ToString();
+                        get.resCount = coins.ToString();
                         SendEvent("E_TipsAnim", get);
-                        Singleton<Utilities>.Instance.UptateCoin(kk);
+                        Singleton<Utilities>.Instance.UptateCoin(coins);
                         break;
                 }
                 break;

@@ -8,7 +8,7 @@ public class UISign : View
     public GameObject[] img_Signs;
     public GameObject[] img_SignsOk;
     public Button btn_get;
-    long tpmeUpdateTime;
+    long nextUpdateTime;
     int m_day;
     public GameObject showVideoPlaneMask;
     public GameObject img_videoPlane;
@@ -47,7 +47,7 @@ public class UISign : View
     {
         // The next-claim time is read as a string and parsed, so a non-numeric saved value throws
         // here before any of the panel is set up.
-        tpmeUpdateTime = long.Parse(Saver.GetUpdateTime());
+        nextUpdateTime = long.Parse(Saver.GetUpdateTime());
         btn_get.GetComponent<Image>().color = Color.gray;
         // The listener is replaced rather than added so repeated opens do not stack claim
         // handlers; ES_HasSignVideo may swap it later for the ad prompt.
@@ -181,7 +181,7 @@ public class UISign : View
         else
         {
             // The countdown shows the saved next-claim time minus the current game time.
-            string cycle = Saver.TimeCycle(tpmeUpdateTime - Singleton<Game>.Instance.Timer.GameTime);
+            string cycle = Saver.TimeCycle(nextUpdateTime - Singleton<Game>.Instance.Timer.GameTime);
             txt_timer.text = "下一次领取：" + cycle;
         }
     }
